@@ -202,7 +202,7 @@ namespace ResXFileCodeGenerator
 
             // Each listed character becomes '_'. For example "icons/save.png" becomes
             // "icons_save_png" for a property, while a namespace "My.App" keeps its dot.
-            string excludeCharacters = "[ ~!@#%^&*()-+[\\]\\{}|;'\",/<>?\u00A0" +
+            string excludeCharacters = "[ ~!@#%^&*()\\-+[\\]\\{}|;'\",/<>?\u00A0" +
                 (isNamespace ? "" : @":\." /* namespaces can have '.', property names cannot */ ) +
                 "]";
             string validResourceName = Regex.Replace(resourceName, excludeCharacters, "_");
