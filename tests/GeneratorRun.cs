@@ -51,10 +51,10 @@ namespace ResXFileCodeGenerator.Tests
                 ((IObjectWithSite)generator).SetSite(site);
             }
 
-            Assert(generator.DefaultExtension(out run.Extension));
+            AssertSucceeded(generator.DefaultExtension(out run.Extension));
             var output = new IntPtr[1];
             uint size;
-            Assert(generator.Generate(run.ResxPath, text, namespaceName, output, out size, run));
+            AssertSucceeded(generator.Generate(run.ResxPath, text, namespaceName, output, out size, run));
             var bytes = new byte[size];
             Marshal.Copy(output[0], bytes, 0, (int)size);
             Marshal.FreeCoTaskMem(output[0]);
@@ -62,7 +62,7 @@ namespace ResXFileCodeGenerator.Tests
             return run;
         }
 
-        private static void Assert(int result)
+        private static void AssertSucceeded(int result)
         {
             Xunit.Assert.Equal(VSConstants.S_OK, result);
         }
