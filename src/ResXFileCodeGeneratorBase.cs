@@ -473,14 +473,14 @@ namespace ResXFileCodeGenerator
         private void CreateFormatMethod(CodeGen code, CodeTypeDeclaration classDeclaration)
         {
             CodeMemberMethod method = code.AddMethod(classDeclaration, ClassVisibility, Static.Yes, typeof(string),
-                "Format", new ParamInfo[] { new ParamInfo() { ParamType = typeof(string), ParamName = "format" },
+                "Format", new ParamInfo[] { new ParamInfo() { ParamType = typeof(string), ParamName = "formatString" },
                                             new ParamInfo() { ParamType = typeof(object[]), ParamName = "args", AddParamsKeyword = true } });
 
             code.AddSummaryComments(method, Strings.FormatStringDocComments1);
 
             CodeMethodInvokeExpression callExpression = code.CreateStaticMethodCall(typeof(string), "Format");
             CodeVariableReferenceExpression varCultureRef = new CodeVariableReferenceExpression(Strings.CultureInfoPropertyName);
-            CodeVariableReferenceExpression varFormatRef = new CodeVariableReferenceExpression("format");
+            CodeVariableReferenceExpression varFormatRef = new CodeVariableReferenceExpression("formatString");
             CodeVariableReferenceExpression varArgsRef = new CodeVariableReferenceExpression("args");
             // Formatting uses the Culture property, so formatted resources follow the same culture
             // as the lookups.

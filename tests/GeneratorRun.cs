@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Text;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -58,7 +57,7 @@ namespace ResXFileCodeGenerator.Tests
             var bytes = new byte[size];
             Marshal.Copy(output[0], bytes, 0, (int)size);
             Marshal.FreeCoTaskMem(output[0]);
-            run.Code = Encoding.UTF8.GetString(bytes);
+            run.Code = new StreamReader(new MemoryStream(bytes)).ReadToEnd();
             return run;
         }
 

@@ -2,8 +2,11 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Resources;
 using CustomToolHost;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.VisualBasic;
 using Microsoft.CSharp;
 using Xunit;
 using static ResXFileCodeGenerator.Tests.GeneratorRun;
@@ -22,7 +25,7 @@ namespace ResXFileCodeGenerator.Tests
             Assert.Contains("internal partial class Texts", run.Code);
             Assert.Contains("internal static global::System.Resources.ResourceManager ResourceManager", run.Code);
             Assert.Contains("internal static global::System.Globalization.CultureInfo Culture", run.Code);
-            Assert.Contains("internal static string Format(string format, params object[] args)", run.Code);
+            Assert.Contains("internal static string Format(string formatString, params object[] args)", run.Code);
             Assert.Contains("internal static string Title", run.Code);
             Assert.Contains("return _Raw.Title;", run.Code);
             Assert.Contains("internal partial class _Raw", run.Code);
@@ -137,6 +140,11 @@ namespace ResXFileCodeGenerator.Tests
             Assert.Equal(".Designer.vb", run.Extension);
             Assert.Contains("Partial Friend Class Texts", run.Code);
             Assert.Contains("Friend Shared ReadOnly Property Title() As String", run.Code);
+
+            var compilation = VisualBasicCompilation.Create("Texts", new[] { VisualBasicSyntaxTree.ParseText(run.Code) },
+                new[] { MetadataReference.CreateFromFile(typeof(object).Assembly.Location), MetadataReference.CreateFromFile(typeof(Uri).Assembly.Location) },
+                new VisualBasicCompilationOptions(OutputKind.DynamicallyLinkedLibrary));
+            Assert.Empty(compilation.GetDiagnostics().Where(diagnostic => diagnostic.Severity == DiagnosticSeverity.Error));
         }
 
         [Fact]
