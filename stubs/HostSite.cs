@@ -1,3 +1,5 @@
+// Part of the stand-in for the IDE's custom-tool host (see Program.cs): the site handed to a
+// generator, and the project hierarchy behind it.
 using System;
 using System.CodeDom.Compiler;
 using System.Runtime.InteropServices;
@@ -16,8 +18,8 @@ namespace CustomToolHost
 
         public HostSite(CodeDomProvider codeProvider, string defaultNamespace)
         {
-            CodeDomProvider = codeProvider;
-            hierarchy = new ProjectHierarchy(defaultNamespace);
+            this.CodeDomProvider = codeProvider;
+            this.hierarchy = new ProjectHierarchy(defaultNamespace);
         }
 
         public object CodeDomProvider { get; private set; }
@@ -43,7 +45,7 @@ namespace CustomToolHost
 
         public int GetProjectItem(out IVsHierarchy pHier, out uint pItemid)
         {
-            pHier = hierarchy;
+            pHier = this.hierarchy;
             pItemid = VSConstants.VSITEMID_ROOT;
             return VSConstants.S_OK;
         }
@@ -61,7 +63,7 @@ namespace CustomToolHost
 
         public int GetProperty(uint itemid, int propid, out object pvar)
         {
-            pvar = propid == (int)__VSHPROPID.VSHPROPID_DefaultNamespace ? defaultNamespace : null;
+            pvar = propid == (int)__VSHPROPID.VSHPROPID_DefaultNamespace ? this.defaultNamespace : null;
             return pvar == null ? VSConstants.E_NOTIMPL : VSConstants.S_OK;
         }
 
