@@ -262,7 +262,7 @@ namespace ResXFileCodeGenerator
         {
             // Reads the project's default namespace through the VS interfaces.
             // Use of the interfaces supports system folders (example: \\Project folder\Resource Files) but requires FullyTrusted permissions.
-            string resourceNamespace = string.Empty;
+            string resourceNamespace = null;
             try {
                 var guid = typeof(IVsBrowseObject).GUID;
                 var unk = IntPtr.Zero;
@@ -273,8 +273,8 @@ namespace ResXFileCodeGenerator
                     var browseObject = Marshal.GetObjectForIUnknown(unk) as IVsBrowseObject;
                     Marshal.Release(unk);
                     if (browseObject == null) {
-                        // Each early return leaves an empty string, which means the global
-                        // namespace when the base name is built.
+                        // Each early return leaves null, so the base name is built from the
+                        // class namespace.
                         return resourceNamespace;
                     }
 
@@ -295,10 +295,10 @@ namespace ResXFileCodeGenerator
                     resourceNamespace = rootNamespace;
                 }
             } catch (Exception ex) {
-                // Only these exception types are swallowed and leave the namespace empty; any
-                // other exception is rethrown.
-                if (!(ex is System.NullReferenceException) && !(ex is System.StackOverflowException) && !(ex is System.OutOfMemoryException)
-                    && !(ex is System.Threading.ThreadAbortException)) {
+                // These critical exception types are rethrown; any other exception is swallowed and
+                // leaves the namespace null.
+                if ((ex is System.NullReferenceException) || (ex is System.StackOverflowException) || (ex is System.OutOfMemoryException)
+                    || (ex is System.Threading.ThreadAbortException)) {
                     throw;
                 }
             }

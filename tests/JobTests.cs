@@ -4,10 +4,13 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Resources;
+using System.Runtime.InteropServices;
 using CustomToolHost;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.VisualBasic;
 using Microsoft.CSharp;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
 using static ResXFileCodeGenerator.Tests.GeneratorRun;
 
@@ -31,6 +34,7 @@ namespace ResXFileCodeGenerator.Tests
             Assert.Contains("internal partial class _Raw", run.Code);
             Assert.Contains("ResourceManager.GetString(\"Title\", Culture)", run.Code);
             Assert.Contains("/// Gets the string: Acme Notes", run.Code);
+            Assert.Contains("new System.Resources.ResourceManager(\"Acme.App.Texts\", typeof(Texts).Assembly)", run.Code);
             Assert.Empty(run.Errors);
         }
 
@@ -50,7 +54,8 @@ namespace ResXFileCodeGenerator.Tests
         {
             var run = Run(new ResXFileCodeGeneratorEx(),
                 Data("ItemsLeft", "{0} has {1:N0} items left", "string owner, int count /// how many are left") +
-                Data("Braces", "Keep {0} as is", "$exclude$"));
+                Data("Braces", "Keep {0} as is", "$exclude$") +
+                Data("Quoted", "Name: {{{0}}}", "string name"));
 
             Assert.Contains("internal static string ItemsLeft(string owner, int count)", run.Code);
             Assert.Contains("return Format(_Raw.ItemsLeft, owner, count);", run.Code);
@@ -58,6 +63,7 @@ namespace ResXFileCodeGenerator.Tests
             Assert.Contains("///  how many are left", run.Code);
             Assert.Contains("internal static string Braces", run.Code);
             Assert.DoesNotContain("Braces(", run.Code);
+            Assert.Contains("internal static string Quoted(string name)", run.Code);
             Assert.Empty(run.Errors);
         }
 
@@ -156,6 +162,18 @@ namespace ResXFileCodeGenerator.Tests
             Assert.Equal(".Designer.cs", run.Extension);
             Assert.Contains("new System.Resources.ResourceManager(\"Acme.Root.Texts\", typeof(Texts).Assembly)", run.Code);
             Assert.Contains("namespace Acme.App", run.Code);
+
+            run = Run(new ResXFileCodeGeneratorEx(), Data("Title", "Acme Notes"), new UnreadableProjectSite());
+            Assert.Contains("new System.Resources.ResourceManager(\"Acme.App.Texts\", typeof(Texts).Assembly)", run.Code);
+        }
+
+        // A project item site whose project cannot be read, as when the IDE's call fails.
+        private sealed class UnreadableProjectSite : IVsBrowseObject
+        {
+            public int GetProjectItem(out IVsHierarchy pHier, out uint pItemid)
+            {
+                throw new COMException("The project item is not available.", VSConstants.E_FAIL);
+            }
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace ResXFileCodeGenerator.Internal
         // }                        Match the end of the construct with a single '}' char.
         // (?<Error>[{}])           If all of the above fail, match any single '{' or '}' char.
         private const string formatSyntax = @"[^{}]+|{{|}}|" +
-                                            @"(?<!{){(?<Index>\d+)(?:,[+-]?\d+)?(?::[^{}]+)?}|" +
+                                            @"{(?<Index>\d+)(?:,[+-]?\d+)?(?::[^{}]+)?}|" +
                                             @"(?<Error>[{}])";
 
         // These values must be kept in sync with the named group ordered values
