@@ -71,7 +71,7 @@ namespace CustomToolHost
         public int GeneratorError(int fWarning, uint dwLevel, string bstrError, uint dwLine, uint dwColumn)
         {
             string position = dwLine == uint.MaxValue ? string.Empty : "(" + dwLine + "," + dwColumn + ")";
-            Console.Error.WriteLine("{0}{1}: {2}: {3}", file, position, fWarning != 0 ? "warning" : "error", bstrError);
+            Console.Error.WriteLine("{0}{1}: {2}: {3}", this.file, position, fWarning != 0 ? "warning" : "error", bstrError);
             return VSConstants.S_OK;
         }
 
