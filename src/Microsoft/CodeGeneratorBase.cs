@@ -86,7 +86,7 @@ namespace ResXFileCodeGenerator.Microsoft
                     outputBytes = new byte[outputLength];
                     // Ownership of this COM task-memory buffer passes to the caller through the
                     // first array slot.
-                    rgbOutputFileContents[0] = Marshal.AllocCoTaskMem((int)outputLength);
+                    rgbOutputFileContents[0] = Marshal.AllocCoTaskMem(outputLength);
                     // GenerateCode may leave the stream positioned at its end after writing, so
                     // rewind before reading.
                     outputStream.Seek(0, SeekOrigin.Begin);
@@ -119,10 +119,10 @@ namespace ResXFileCodeGenerator.Microsoft
         {
             // Progress, errors and warnings are silently dropped when the editor passed no
             // progress sink.
-            var x = this.CodeGeneratorProgress;
-            if (x != null)
+            var progress = this.CodeGeneratorProgress;
+            if (progress != null)
             {
-                x.Progress(complete, total);
+                progress.Progress(complete, total);
             }
         }
 
@@ -133,12 +133,11 @@ namespace ResXFileCodeGenerator.Microsoft
 
         protected virtual void ReportError(string message, uint line, uint column)
         {
-            var x = this.CodeGeneratorProgress;
-            if (x != null)
+            var progress = this.CodeGeneratorProgress;
+            if (progress != null)
             {
-                var level = 0; // 0 is an error, 1 is a warning.
-                var code = 0u;
-                x.GeneratorError(level, code, message, line, column);
+                // The first argument is the warning flag: 0 is an error, 1 is a warning.
+                progress.GeneratorError(0, 0, message, line, column);
             }
         }
 
@@ -149,12 +148,11 @@ namespace ResXFileCodeGenerator.Microsoft
 
         protected virtual void ReportWarning(string message, uint line, uint column)
         {
-            var x = this.CodeGeneratorProgress;
-            if (x != null)
+            var progress = this.CodeGeneratorProgress;
+            if (progress != null)
             {
-                var level = 1; // 0 is an error, 1 is a warning.
-                var code = 0u;
-                x.GeneratorError(level, code, message, line, column);
+                // The first argument is the warning flag: 0 is an error, 1 is a warning.
+                progress.GeneratorError(1, 0, message, line, column);
             }
         }
 
