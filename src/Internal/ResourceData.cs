@@ -29,10 +29,6 @@ namespace ResXFileCodeGenerator.Internal
         {
             _resXNode = resXNode;
 
-            // The position is read here but not kept; ResLocation reads it again from the node on
-            // each call.
-            Point location = resXNode.GetNodePosition();
-
             // Passing no assembly names makes the node report the type name stored in the .resx
             // file as it is.
             string valueTypeName = resXNode.GetValueTypeName((AssemblyName[])null);
