@@ -16,7 +16,7 @@ using static ResXFileCodeGenerator.Tests.GeneratorRun;
 
 namespace ResXFileCodeGenerator.Tests
 {
-    public class JobTests
+    public class GeneratorTests
     {
         [Fact]
         public void InternalGeneratorWritesAnInternalClassNamedAfterTheFile()
