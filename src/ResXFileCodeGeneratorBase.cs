@@ -38,7 +38,7 @@ namespace ResXFileCodeGenerator
             InvalidResources = new List<ResourceError>();
         }
 
-        #region CustomToolBase overrides
+        #region CodeGeneratorBase overrides
 
         /// <summary>
         /// The main purpose function, called from <see cref="IVsSingleFileGenerator.Generate"/> to do the actual generation.
@@ -86,7 +86,7 @@ namespace ResXFileCodeGenerator
             return Strings.DesignerExt + base.GetDefaultExtension();
         }
 
-        #endregion CustomToolBase overrides
+        #endregion CodeGeneratorBase overrides
 
         #region Properties used throughout this type's methods
 
@@ -315,10 +315,10 @@ namespace ResXFileCodeGenerator
             code.AddReferencedAssembly("System.dll");
             code.AddUsingNamespace("System");
 
-            CodeTypeDeclaration outterClass = CreateOuterClass(code, resourceNodes);
+            CodeTypeDeclaration outerClass = CreateOuterClass(code, resourceNodes);
             // The inner class is built after the outer one because it is nested in it, and the
             // outer wrappers call its properties.
-            CreateInnerClass(code, outterClass, resourceNodes);
+            CreateInnerClass(code, outerClass, resourceNodes);
 
             return code.ToStream();
         }

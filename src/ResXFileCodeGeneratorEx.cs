@@ -48,7 +48,7 @@ namespace ResXFileCodeGenerator
 
 
     /// <summary>
-    /// Whether the generated class is emitted as static.
+    /// Whether a generated field, property or method is emitted as static.
     /// </summary>
     public enum Static
     { No
